@@ -13,10 +13,8 @@ using System.Security.Permissions;
 using System.Windows.Forms;
 
 using Infragistics.Shared;
-using Infragistics.Shared.Serialization;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinTabs;
-using Infragistics.Win.Layout;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinToolbars.Design;
 
@@ -729,7 +727,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region Settings
 
-		private UltraToolbarsManagerApplicationSettings Settings
+		internal UltraToolbarsManagerApplicationSettings Settings
 		{
 			get
 			{
@@ -1162,7 +1160,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		#endregion NoneLiteral
 
 		#region CachedToolsList
-		private ArrayList CachedToolsList
+		internal ArrayList CachedToolsList
 		{
 			get
 			{
@@ -1392,7 +1390,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region LastActiveTaskPane
 
-		private UltraTaskPaneToolbar LastActiveTaskPane
+		internal UltraTaskPaneToolbar LastActiveTaskPane
 		{
 			get
 			{
