@@ -44,6 +44,8 @@ public class LookTests
 		Assert.Same( button, manager.MenuExpandButton2003 );
 		Assert.Equal( manager.Metrics.MenuExpandButton2003Size, button.Size );
 		Assert.Equal( Color.Black.ToArgb(), button.GetPixel( 6, 5 ).ToArgb() );
+		Assert.InRange( button.GetPixel( 4, 4 ).R, Office2003ColorTable.Colors.MenuExpandButtonGradientLight.R - 20, 255 );
+		Assert.InRange( button.GetPixel( 14, 14 ).R, 0, Office2003ColorTable.Colors.MenuExpandButtonGradientDark.R + 20 );
 		Assert.Equal( SystemInformation.MenuFont, manager.MenuFont );
 		Assert.NotNull( manager.CheckColumnGradientBlend );
 
