@@ -870,6 +870,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					g.SmoothingMode = mode;
 
 					brush.Dispose();
+					path.Dispose();
 
 					// Draws two chevrons 4 pixels apart. Each chevron is a V of two line segments,
 					// drawn twice one pixel apart to make the strokes 2 pixels thick. The
