@@ -993,7 +993,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					// Any failure while enumerating the container's components, for example when
 					// there is no container, yields null.
-					foreach ( object component in ((Component)this).Container.Components )
+					foreach ( object component in this.Container.Components )
 					{
 						System.Windows.Forms.MainMenu mainMenu = component as System.Windows.Forms.MainMenu;
 						if ( mainMenu != null )
