@@ -66,9 +66,8 @@ namespace Infragistics.Win.UltraWinToolbars
 				// has not been measured yet. "Wy" covers both ascender and descender height.
 				if (this.floatingCaptionFontTextHeight < 1)
 				{
-					Size sz = this.MeasureString(new AppearanceData(), 
-						UltraToolbarsManager.FloatingCaptionFont, "Wy");
-					this.floatingCaptionFontTextHeight = sz.Height;
+					this.floatingCaptionFontTextHeight = this.MeasureString(new AppearanceData(), 
+						UltraToolbarsManager.FloatingCaptionFont, "Wy").Height;
 				}
 
 				int ret = this.floatingCaptionFontTextHeight;
@@ -170,9 +169,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (-1 == bottom)
 					bottom = displayRect.Bottom;
 
-				Rectangle ret = Rectangle.FromLTRB(x, y, right, bottom);
-
-				return ret;
+				return Rectangle.FromLTRB(x, y, right, bottom);
 			}
 		}
 
@@ -825,13 +822,11 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					// The expand-button image is drawn once and cached. It is never rebuilt if
 					// Metrics later report a different size.
-					Bitmap image = new Bitmap( size.Width, this.Metrics.MenuExpandButton2003Size.Height );
+					Bitmap image = new Bitmap( size.Width, size.Height );
 
 					Graphics g = Graphics.FromImage( image );
 
-					Rectangle bounds = new Rectangle( 
-						new Point( 0, 0 ), 
-						this.Metrics.MenuExpandButton2003Size );
+					Rectangle bounds = new Rectangle( new Point( 0, 0 ), size );
 		
 					// The gradient ellipse is sized to the bounding rectangle's diagonal plus 2 so
 					// that it encloses all four corners. For example, a 12x12 button gives a
