@@ -365,8 +365,6 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				// Damage the old and the new tool
 				ToolBase oldTool = this.toolBeingCustomized;
-				// Both the new and the previous tool are invalidated so the customize highlight
-				// moves from one to the other.
 				this.toolBeingCustomized = value;
 				if ( this.toolBeingCustomized != null && this.toolBeingCustomized.UIElement != null )
 					this.toolBeingCustomized.UIElement.Invalidate( false );
@@ -945,7 +943,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#endregion Appearance Related
 
-		#region RightAlignedMenus
+		#region RightAlignedMenusResolved
 
 		internal bool RightAlignedMenusResolved
 		{
@@ -964,7 +962,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 		}
 
-		#endregion RightAlignedMenus 
+		#endregion RightAlignedMenusResolved 
 
 		#region DrawInsertionPointAtFarEnd
 		internal bool DrawInsertionPointAtFarEnd
